@@ -362,7 +362,7 @@ public partial class Spawner : MonoBehaviour
 
             for (int iter = 1; iter <= 4; iter++)
             {
-                trans.transform.Rotate(0f, 0f, iter * 90);
+                trans.transform.Rotate(0f, 0f, 90f);
                 for (int x = 0; x < grid.w; x++)
                 {
                     for (int y = 0; y < grid.h; y++)
