@@ -1,7 +1,7 @@
 // Stand-in for the Google Play Games plugin: the types that the plugin files in src/ name, declarations only.
 namespace GooglePlayGames.BasicApi
 {
-    public enum ResponseStatus { Success = 1 }
+    public enum ResponseStatus { }
 
     public interface OnStateLoadedListener { }
 }
