@@ -35,6 +35,7 @@ public class GameTests
         PlayerPrefs.path = Path.GetTempFileName();
         File.WriteAllText(PlayerPrefs.path, prefs);
         UnityEngine.Random.InitState(seed);
+        // The saved values as a new program start has them before reading the file.
         saveManager.isFirstGame = true;
         saveManager.gamesPlayed = saveManager.highscore = 0;
         saveManager.userRated = saveManager.rateUsShown = false;
@@ -64,7 +65,7 @@ public class GameTests
     {
         Transform piece = offer[n];
         List<Vector2> c = cells(piece);
-        Host.command("drag " + n + " " + (x - c.Min(v => v.x) + piece.position.x) + " " + (y - c.Min(v => v.y) + Mathf.Round(piece.position.y)));
+        Host.command("drag " + n + " " + Mathf.RoundToInt(x - c.Min(v => v.x) + piece.position.x) + " " + Mathf.RoundToInt(y - c.Min(v => v.y) + piece.position.y));
     }
 
     static void fill(IEnumerable<Vector2> at)
