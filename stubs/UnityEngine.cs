@@ -282,7 +282,7 @@ namespace UnityEngine
         internal void wake()
         {
             if (!awoken) { awoken = true; send("Awake"); }
-            if (enabled && !gameObject.destroyed) send("OnEnable");
+            if (enabled) send("OnEnable");
         }
 
         public void Invoke(string methodName, float time)
