@@ -356,7 +356,7 @@ public partial class Spawner : MonoBehaviour
 
             Vector3 originalPos = trans.position;
 
-            int rot = (int)trans.transform.rotation.eulerAngles.z;
+            float rot = trans.transform.rotation.eulerAngles.z;
 
             Debug.Log(rot);
 

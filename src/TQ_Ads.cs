@@ -15,12 +15,12 @@ public class TQ_Ads : MonoBehaviour {
 
 		AdTapsy.StartSessionAndroid ("YOUR_ADTAPSY_APP_ID");
 	
-		// Each shown or failed ad schedules the next attempt four minutes later.
-		AdTapsy.OnAdShown+=()=>{lastAdShown = DateTime.Now;Invoke("showFullScreenAd" , 4 * 60); Debug.Log("***AdTapsySDK.OnAdShown***");};
+		// Each shown or failed ad moves the next attempt to four minutes later.
+		AdTapsy.OnAdShown+=()=>{lastAdShown = DateTime.Now;CancelInvoke("showFullScreenAd");Invoke("showFullScreenAd" , 4 * 60); Debug.Log("***AdTapsySDK.OnAdShown***");};
 	
 		AdTapsy.OnAdSkipped+= () =>{ Debug.Log("***AdTapsySDK.OnAdSkipp***");};
 		
-		AdTapsy.OnAdFailedToShow += () =>{ Invoke("showFullScreenAd" , 4 * 60);Debug.Log("***AdTapsySDK.OnAdFailedToShow***");};
+		AdTapsy.OnAdFailedToShow += () =>{ CancelInvoke("showFullScreenAd");Invoke("showFullScreenAd" , 4 * 60);Debug.Log("***AdTapsySDK.OnAdFailedToShow***");};
 		AdTapsy.OnAdClicked+= () =>{Debug.Log("***AdTapsySDK.OnAdClicked***");};
 
 
@@ -35,11 +35,15 @@ public class TQ_Ads : MonoBehaviour {
 	}
 	public void showFullScreenAd () {
 	
-		// Does nothing when no interstitial is ready; the next try comes from the scheduled
-		// timers.
+		// When no interstitial is ready, the next try comes four minutes later.
 		if (AdTapsy.isAdReadyToShow())
 		{
 			AdTapsy.ShowInterstitial();
+		}
+		else
+		{
+			CancelInvoke("showFullScreenAd");
+			Invoke("showFullScreenAd" , 4 * 60);
 		}
 	}
 }

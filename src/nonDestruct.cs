@@ -15,6 +15,7 @@ public class nonDestruct : MonoBehaviour {
 		else
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 
 		instance = this;

@@ -99,6 +99,11 @@ public class uiController : MonoBehaviour {
 		saveManager.getData();
 	}
 
+	void OnDestroy () {
+		// The event is static: a reloaded scene's controller must not stay subscribed.
+		TQ_CrossAdManager.OnAdReceived -= adReceived;
+	}
+
 	public void showRateUsScreen(){
 
 		// Values 0 to 9; below 4 is a 40% chance of calling confirmLike instead of this panel.

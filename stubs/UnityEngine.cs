@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's runtime: scenes, game objects, components, the engine's messages
-// (Awake, OnEnable, Start, Update, OnGUI, OnDisable), Invoke and coroutines, played frame by frame in
+// (Awake, OnEnable, Start, Update, OnGUI, OnDisable, OnDestroy), Invoke and coroutines, played frame by frame in
 // simulated time.
 using System;
 using System.Collections;
@@ -61,7 +61,7 @@ namespace UnityEngine
             }
             foreach (Call c in calls.ToArray())
             {
-                if (c.at <= Time.time + 1e-4f && (c.owner.gameObject.destroyed || !c.run())) calls.Remove(c);
+                if (calls.Contains(c) && c.at <= Time.time + 1e-4f && (c.owner.gameObject.destroyed || !c.run())) calls.Remove(c);
             }
             foreach (MonoBehaviour b in behaviours())
             {
@@ -125,6 +125,7 @@ namespace UnityEngine
             {
                 d.destroyed = true;
                 Engine.objects.Remove(d);
+                foreach (MonoBehaviour b in d.components.OfType<MonoBehaviour>().Where(b => b.awoken)) b.send("OnDestroy");
             }
             g.transform.SetParent(null);
         }
@@ -288,6 +289,11 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.calls.Add(new Call { owner = this, method = methodName, at = Time.time + time });
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.calls.RemoveAll(c => c.owner == this && c.method == methodName);
         }
 
         /// <summary>

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using TQLib;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -280,8 +282,14 @@ public class GameTests
         Assert.Contains("openStroreLink: More games", Host.screen());
         Host.command("click openStroreLink");
         Assert.Contains("open market://search?q=pub:Example", output.ToString());
+        // The house-ad event is static: after the restart in load only the live controller listens.
+        Delegate listeners = (Delegate)typeof(TQ_CrossAdManager).GetField("OnAdReceived", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Assert.Same(uiController.instance, Assert.Single(listeners.GetInvocationList()).Target);
+        // An ad shown while the four-minute timer is pending moves it: one more ad in the next four minutes.
         TQ_Ads.instance.showFullScreenAd();
         Assert.Contains("interstitial ad", output.ToString());
+        Host.command("wait 245");
+        Assert.Equal(2, output.ToString().Split("interstitial ad").Length - 1);
     }
 
     [Fact]
