@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's runtime: scenes, game objects, components, the engine's messages
-// (Awake, OnEnable, Start, Update, OnGUI, OnDisable, OnDestroy), Invoke and coroutines, played frame by frame in
-// simulated time.
+// (Awake, OnEnable, Start, Update, OnGUI, OnDisable, OnDestroy), Invoke and coroutines, played frame
+// by frame in simulated time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
