@@ -57,7 +57,7 @@ public class uiController : MonoBehaviour {
 	}
 	public void updateStatus(){
 		Application.CaptureScreenshot("shot.png");
-		Texture2D tex= (Texture2D)Resources.Load("Texture") as Texture2D;
+		Texture2D tex= Resources.Load("Texture") as Texture2D;
 
 	Debug.Log("updating status");
 	}
