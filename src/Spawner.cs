@@ -320,7 +320,6 @@ public partial class Spawner : MonoBehaviour
                 return false;
             }
             dupGridPos.Add(v);
-            Vector2 v2 = grid.roundVec2(child.localPosition);
 
 
             // not inside Border?
