@@ -385,7 +385,7 @@ public partial class Spawner : MonoBehaviour
         }
 
         StartCoroutine(BlackOutRemainingBlocks());
-        StartCoroutine(FeelUpAllRowsAndCols());
+        StartCoroutine(FillUpAllRowsAndCols());
     }
 
 

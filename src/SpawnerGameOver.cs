@@ -21,7 +21,7 @@ public partial class Spawner
     /// <summary>
     /// Fills the empty cells with grey blocks, row by row, then shows the game-over panel.
     /// </summary>
-    IEnumerator FeelUpAllRowsAndCols()
+    IEnumerator FillUpAllRowsAndCols()
     {
         for (int y = 0; y < grid.h; y++)
         {
