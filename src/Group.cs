@@ -24,7 +24,6 @@ public class Group : MonoBehaviour {
 	private Vector3 initialTouchP;
 	void Start () {
 		grid = GameObject.Find ("spawner").GetComponent<Grid> ();
-		startPosition = transform.position;
 		Vector3 temp = transform.position;
 		temp.y += 4;
 		// Drag target used as the return point when a piece is picked up from above the board;
@@ -131,7 +130,6 @@ public class Group : MonoBehaviour {
 		// follow the finger 2.5 units higher so it stays visible.
 		if (secondPast > .12f) {
 
-			tempPos.z = 2;
 			tempPos.z = -1;
 			tempPos.y += 2.5f;
 			transform.position = tempPos;
