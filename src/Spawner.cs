@@ -355,13 +355,13 @@ public partial class Spawner : MonoBehaviour
 
             Vector3 originalPos = trans.position;
 
-            float rot = trans.transform.rotation.eulerAngles.z;
+            float rot = trans.rotation.eulerAngles.z;
 
             Debug.Log(rot);
 
             for (int iter = 1; iter <= 4; iter++)
             {
-                trans.transform.Rotate(0f, 0f, 90f);
+                trans.Rotate(0f, 0f, 90f);
                 for (int x = 0; x < grid.w; x++)
                 {
                     for (int y = 0; y < grid.h; y++)
@@ -371,7 +371,7 @@ public partial class Spawner : MonoBehaviour
                         {
                             // The piece's rotation and position must be put back, because the
                             // search moves the real transform.
-                            trans.transform.rotation = Quaternion.Euler(0f, 0f, rot);
+                            trans.rotation = Quaternion.Euler(0f, 0f, rot);
                             trans.position = originalPos;
                             return;
                         }
@@ -380,7 +380,7 @@ public partial class Spawner : MonoBehaviour
                 }
             }
 
-            trans.transform.rotation = Quaternion.Euler(0f, 0f, rot);
+            trans.rotation = Quaternion.Euler(0f, 0f, rot);
             trans.position = originalPos;
         }
 
